@@ -16,6 +16,8 @@ public class MenuController : MonoBehaviour
         // Needs an object tagged PlayerStore in the scene, or the lookup returns null and
         // GetComponent throws.
         playerSave = (storePlayerController)GameObject.FindGameObjectWithTag("PlayerStore").GetComponent(typeof(storePlayerController));
+        // The name carried back from a level or the highscores fills the player field again.
+        playername = storePlayerController.player;
 	}
 	
 	// Update is called once per frame
