@@ -15,7 +15,7 @@ public class cameraController : MonoBehaviour
 	{
 		// Retries the lookup every frame until a Tank-tagged object exists. Until then no label is
 		// drawn.
-		if (tempScript == null)
+		if (tempScript == null && GameObject.FindGameObjectWithTag("Tank") != null)
 			tempScript = (tankController)GameObject.FindGameObjectWithTag("Tank").GetComponent(typeof(tankController));
 
 	}

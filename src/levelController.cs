@@ -94,6 +94,7 @@ public class levelController : MonoBehaviour
 	     {
 	     
 	     	tempvar = Random.Range(floorBegin+5,floorEnd-5);
+	     	t = false;
 	     	
 	     	for(int k=0; k<cloudx.length; k++)
 	     	{

@@ -16,9 +16,12 @@ public class storePlayerController : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Keeps this object across scene loads. The player name is static anyway.
+	/// Keeps this object across scene loads; a copy made by loading the menu again removes itself.
+	/// The player name is static anyway.
 	/// </summary>
 	void Awake () {
+	    if (FindObjectsOfType (typeof(storePlayerController)).Length > 1)
+	        Destroy (gameObject);
 	    DontDestroyOnLoad (this);
 		DontDestroyOnLoad (gameObject.GetComponent(typeof(storePlayerController)));
 	}

@@ -53,6 +53,11 @@ namespace UnityEngine
 			Engine.destroys.Add(((GameObject)obj, Time.frame + Engine.Frames(t)));
 		}
 
+		public static Object[] FindObjectsOfType(Type type)
+		{
+			return Engine.Scene().SelectMany(g => g.components).Where(type.IsInstanceOfType).ToArray();
+		}
+
 		public static void DontDestroyOnLoad(Object obj)
 		{
 			(obj as GameObject ?? ((Component)obj).gameObject).kept = true;
