@@ -30,8 +30,7 @@ public class BarrelShoot : MonoBehaviour
 			if (released) 
 			{
 				released = false;
-				Rigidbody instantiatedProjectile;
-				instantiatedProjectile = Instantiate (projectile, transform.position, transform.rotation) as Rigidbody;
+				Rigidbody instantiatedProjectile = Instantiate (projectile, transform.position, transform.rotation) as Rigidbody;
 				instantiatedProjectile.AddRelativeForce (Vector3.right * force*5000);
 			} 
 			else

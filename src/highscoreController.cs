@@ -29,7 +29,7 @@ public class highscoreController : MonoBehaviour {
     void OnGUI()
     {
         GUI.skin = skin;
-        GUI.Label(new Rect(200, 200, 800, 100), string.Empty + player + "'s Highscores : ");
+        GUI.Label(new Rect(200, 200, 800, 100), player + "'s Highscores : ");
         GUI.Label(new Rect(400, 300, 200, 400), highscores, style);
 
         if (GUI.Button(new Rect(100, 100, 200, 30), "Go to Menu"))

@@ -18,7 +18,7 @@ public class levelController : MonoBehaviour
 	/// <summary>
 	/// Each level lasts 180 seconds. OnGUI returns to the menu when the time runs out.
 	/// </summary>
-	float startTime=180.000f;
+	float startTime=180f;
   
 	public float timeShown;
   
@@ -77,16 +77,12 @@ public class levelController : MonoBehaviour
   		// Walls start 30 units past floorBegin, which keeps the start clear. Each x goes into
   		// wallx for mine placement.
   		tempvar = Random.Range(floorBegin+30,floorEnd);
-	    Rigidbody walls;
-	    
-	    walls =  Instantiate (wall, new Vector3(tempvar,-8.635718f,0.0f), Quaternion.identity) as Rigidbody;
+	    Instantiate (wall, new Vector3(tempvar,-8.635718f,0.0f), Quaternion.identity);
 	    
 		wallx.Push(tempvar);	
   	}
   	
 	    int j=0;
-	    
-	    tempvar = 0;
 	    
 	    bool t = false;
 	    
@@ -131,8 +127,6 @@ public class levelController : MonoBehaviour
 	else if(Application.loadedLevel == 3)
 		InvokeRepeating("GenerateAeroplane", 1, 4);
 		
-float tempx=0f;
-
 if(Application.loadedLevel == 3)
 {
 	// Puts a mine 2 units right of each of the first five walls. Level 3 builds 15 walls, so wallx
@@ -141,9 +135,7 @@ if(Application.loadedLevel == 3)
 	{
 		mineObjects[i] = Instantiate (mine, transform.position, Quaternion.identity) as Rigidbody;
 		
-		tempx = (float)wallx[i];
-		
-		mineObjects[i].transform.position = new Vector3(2 + tempx, -9.85f, 0);		
+		mineObjects[i].transform.position = new Vector3(2 + (float)wallx[i], -9.85f, 0);		
 		
 	}
 }

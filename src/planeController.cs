@@ -19,8 +19,7 @@ public class planeController : MonoBehaviour
 
 	void shootBomb ()
 	{
-		Rigidbody thebomb;
-		thebomb = Instantiate (bomb, transform.position, Quaternion.identity) as Rigidbody;
+		Instantiate (bomb, transform.position, Quaternion.identity);
 	}
 
 	void OnBecameInvisible()
