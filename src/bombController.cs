@@ -26,9 +26,9 @@ public class bombController : MonoBehaviour
 
 	}
 	
-	void OnCollisionEnter (Collision thing)
+	void OnCollisionEnter (Collision collision)
 	{
-		if (thing.gameObject.tag == "Floor"){
+		if (collision.gameObject.tag == "Floor"){
 			transform.localScale = new Vector3 (1,1,1);	
 			
 			renderer.material.mainTexture = explosion;
@@ -37,8 +37,8 @@ public class bombController : MonoBehaviour
 		}
 		// The Explosion tag stops a bomb that already burst from taking a second life during its
 		// half second before removal.
-		if (thing.gameObject.tag == "Tank" && gameObject.tag != "Explosion"){
-			tankC = (tankController)thing.gameObject.GetComponent(typeof(tankController));
+		if (collision.gameObject.tag == "Tank" && gameObject.tag != "Explosion"){
+			tankC = (tankController)collision.gameObject.GetComponent(typeof(tankController));
 			tankC.lifes = tankC.lifes - 1;
 			
 			transform.localScale = new Vector3 (1,1,1);	
@@ -47,14 +47,14 @@ public class bombController : MonoBehaviour
 			gameObject.tag = "Explosion";
 			Destroy (gameObject, 0.50f);
 		}
-		if (thing.gameObject.tag == "Wall"){
+		if (collision.gameObject.tag == "Wall"){
 			transform.localScale = new Vector3 (1,1,1);	
 			
 			renderer.material.mainTexture = explosion;
 			gameObject.tag = "Explosion";
 			Destroy (gameObject, 0.50f);
 		}
-		if (thing.gameObject.tag == "Mine"){
+		if (collision.gameObject.tag == "Mine"){
 			transform.localScale = new Vector3 (1,1,1);	
 			
 			renderer.material.mainTexture = explosion;

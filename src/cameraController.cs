@@ -3,7 +3,7 @@ using UnityEngine;
 public class cameraController : MonoBehaviour
 {
 	
-	public tankController tempScript;
+	public tankController tankC;
 	// Use this for initialization
 	void Start () 
 	{
@@ -15,15 +15,15 @@ public class cameraController : MonoBehaviour
 	{
 		// Retries the lookup every frame until a Tank-tagged object exists. Until then no label is
 		// drawn.
-		if (tempScript == null && GameObject.FindGameObjectWithTag("Tank") != null)
-			tempScript = (tankController)GameObject.FindGameObjectWithTag("Tank").GetComponent(typeof(tankController));
+		if (tankC == null && GameObject.FindGameObjectWithTag("Tank") != null)
+			tankC = (tankController)GameObject.FindGameObjectWithTag("Tank").GetComponent(typeof(tankController));
 
 	}
 
 	void OnGUI()
 	{
 
-		if(tempScript != null)
-			GUI.Label (new Rect(10,50,100,50), "lifes : "+tempScript.lifes);
+		if(tankC != null)
+			GUI.Label (new Rect(10,50,100,50), "lifes : "+tankC.lifes);
 	}
 }

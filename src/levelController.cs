@@ -45,7 +45,7 @@ public class levelController : MonoBehaviour
     if(Application.loadedLevel != 0)
 	{
 	
-	float tempvar;
+	float x;
 	
 	if(Application.loadedLevel == 1)
 	{
@@ -76,36 +76,36 @@ public class levelController : MonoBehaviour
   		
   		// Walls start 30 units past floorBegin, which keeps the start clear. Each x goes into
   		// wallx for mine placement.
-  		tempvar = Random.Range(floorBegin+30,floorEnd);
-	    Instantiate (wall, new Vector3(tempvar,-8.635718f,0.0f), Quaternion.identity);
+  		x = Random.Range(floorBegin+30,floorEnd);
+	    Instantiate (wall, new Vector3(x,-8.635718f,0.0f), Quaternion.identity);
 	    
-		wallx.Push(tempvar);	
+		wallx.Push(x);	
   	}
   	
 	    int j=0;
 	    
-	    bool t = false;
+	    bool duplicate = false;
 	    
 	     for(int i=0; i<noOfCloudes; i++)
 	     {
 	     
-	     	tempvar = Random.Range(floorBegin+5,floorEnd-5);
-	     	t = false;
+	     	x = Random.Range(floorBegin+5,floorEnd-5);
+	     	duplicate = false;
 	     	
 	     	for(int k=0; k<cloudx.length; k++)
 	     	{
 	     	
 	     		// cloudx can end up shorter than noOfCloudes, so clouds are created per stored x,
 	     		// not per count.
-	     		if((float)cloudx[k] == tempvar)
+	     		if((float)cloudx[k] == x)
 	     		{
-	     			t = true;
+	     			duplicate = true;
 	     		}
 	     	}
 	     	
-	     	if(t == false)
+	     	if(duplicate == false)
 	     	{
-	     		cloudx.Push(tempvar);
+	     		cloudx.Push(x);
 	     	}
 	     	
 	     }

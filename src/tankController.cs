@@ -8,7 +8,7 @@ public class tankController : MonoBehaviour
 	
 	public int lifes;
 
-	public levelController scoreScript;
+	public levelController levelC;
 	
 	public float score;
 	
@@ -27,22 +27,22 @@ public class tankController : MonoBehaviour
     
 	// The level script is on a child named Camera. It supplies the floor limits and the remaining
 	// time.
-	scoreScript = (levelController)gameObject.transform.FindChild("Camera").GetComponent(typeof(levelController));
+	levelC = (levelController)gameObject.transform.FindChild("Camera").GetComponent(typeof(levelController));
 
 	transform.Translate ((Vector3.right) * (Input.GetAxis ("Horizontal")*Time.deltaTime*playerSpeed));	
 		
     
     // Puts the tank back one unit inside floorBegin.
-    if(transform.position.x <= scoreScript.floorBegin)
+    if(transform.position.x <= levelC.floorBegin)
     {
     	var pos = transform.position;
-    	pos.x = scoreScript.floorBegin+1;
+    	pos.x = levelC.floorBegin+1;
     	transform.position = pos;	
     }
     
-    if(transform.position.x >= scoreScript.floorEnd)
+    if(transform.position.x >= levelC.floorEnd)
     {
-    	timeLeft = scoreScript.timeShown;
+    	timeLeft = levelC.timeShown;
     	lifesFloat = lifes;
     	
     	if(Application.loadedLevel == 1)
@@ -89,14 +89,14 @@ public class tankController : MonoBehaviour
     }
 	}
 	
-	void OnCollisionEnter (Collision thing)
+	void OnCollisionEnter (Collision collision)
 	{
-		if (thing.gameObject.tag == "Wall")
+		if (collision.gameObject.tag == "Wall")
 			lifes --;
-		if(thing.gameObject.tag == "Mine")
+		if(collision.gameObject.tag == "Mine")
 		{
 			lifes --;	
-			Destroy(thing.gameObject);
+			Destroy(collision.gameObject);
 		}
 	}
 	
