@@ -16,13 +16,9 @@ public class bombController : MonoBehaviour
 	// Update is called once per frame
 	void Update ()
 	{
-		// The second material is used only while height is strictly between 1 and 3. The empty
-		// branches skip every other height.
-		if (transform.position.y >= 3);
-		else
-			if (transform.position.y <= 1);
-			else
-				renderer.material = bomb2;
+		// The second material is used only while height is strictly between 1 and 3.
+		if (transform.position.y < 3 && transform.position.y > 1)
+			renderer.material = bomb2;
 
 	}
 	
