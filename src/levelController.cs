@@ -84,13 +84,11 @@ public class levelController : MonoBehaviour
   	
 	    int j=0;
 	    
-	    bool duplicate = false;
-	    
 	     for(int i=0; i<noOfCloudes; i++)
 	     {
 	     
 	     	x = Random.Range(floorBegin+5,floorEnd-5);
-	     	duplicate = false;
+	     	bool duplicate = false;
 	     	
 	     	for(int k=0; k<cloudx.length; k++)
 	     	{
